@@ -4,16 +4,12 @@ using Common.Core.Events.DocumentEvents;
 using Common.Core.Extensions;
 using Common.Core.Interfaces;
 using Common.Core.Interfaces.Filters;
-using Common.Core.Models.Edits;
 using Common.Core.Models.History;
-using Common.Core.Models.Thumbnails;
 using Common.Filters.Interfaces;
-using Common.Infrastructure.Common.Collections.Interfaces;
 using Common.Infrastructure.Enums;
 using Common.Infrastructure.Extensions;
 using Luminar.Filters.Edits;
 using Luminar.Filters.Models;
-using Luminar.Filters.Models.Effects;
 using Prism.Events;
 using Unity;
 

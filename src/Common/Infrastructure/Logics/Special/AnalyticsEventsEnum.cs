@@ -1,0 +1,11 @@
+namespace Common.Infrastructure.Logics.Special
+{
+    /// <summary>
+    /// Events sent to the analytics service.
+    /// </summary>
+    public enum AnalyticsEventsEnum
+    {
+        StraightenAutoHorizon,
+        ImageTransformAutoStraighten
+    }
+}
