@@ -13,9 +13,6 @@ using Luminar.Instruments.ViewModels.Crop;
 using Prism.Events;
 using Xunit;
 
-// The application event aggregator and the shared commands are one per process.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Instruments.Tests
 {
     public class CropTests
