@@ -31,6 +31,8 @@ namespace Instruments.Tests
         {
             var image = new ImageControl("preset");
             Assert.Equal(100, PresetAmount(FilterType.Distortion, image).Amount);
+            _storage.Store("Distortion", "Opacity", 1);
+            Assert.Equal(100, PresetAmount(FilterType.Distortion, image).Amount);
             _storage.Store("Distortion", "Amount", 40);
 
             var viewModel = PresetAmount(FilterType.Distortion, image);

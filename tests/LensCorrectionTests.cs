@@ -74,6 +74,11 @@ namespace Instruments.Tests
             Slider(0).Value = 5;
             Assert.False(_model.IsChanged());
             Assert.Empty(_hints.Hints);
+
+            // The earlier document is neither refreshed from nor reset any more.
+            _document.ChangeFiltersGroup(_aspect, 30);
+            _model.Reset();
+            Assert.Equal(10, _vertical.Value);
         }
 
         [Fact]

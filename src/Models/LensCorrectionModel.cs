@@ -36,6 +36,7 @@ namespace Luminar.Instruments.Models
 
         private IFilterDTO _lensCorrectionFilter;
         private FilterModel _filterModel;
+        private FiltersGroupModel _filtersGroupModel;
         private IEditsManager _editsManager;
         private readonly INewHistoryService _historyService;
         private readonly IMaskManager _maskManager;
@@ -109,13 +110,20 @@ namespace Luminar.Instruments.Models
         private void SetDocument(IImageDocument document)
         {
             _document = document;
+            if (_filtersGroupModel != null)
+            {
+                // The group model of the earlier document no longer refreshes the controls.
+                _filtersGroupModel.EffectUpdated -= OnEffectUpdated;
+                _filtersGroupModel.FiltersGroupChanged -= OnFilterGroupChanged;
+            }
+
             // Lens correction is found as a sub-filter of the Distortion filter on the current
             // layer; any missing link in that chain, including a null document, leaves the tool
             // with no models.
             _lensCorrectionFilter = document?.CurrentLayer?.FiltersGroup?.FindFilter(FilterType.Distortion)?.SubFilters?.FirstOrDefault(x => x.FilterType == FilterType.LensCorrection);
             if (_lensCorrectionFilter != null)
             {
-                var filtersGroupModel = new FiltersGroupModel(_document);
+                var filtersGroupModel = _filtersGroupModel = new FiltersGroupModel(_document);
                 // The wrapper gives the filter the fixed display name shown for this tool.
                 _filterModel = new LensCorrectionWrapperFilterModel("Crop ᴬᴵ",filtersGroupModel, _lensCorrectionFilter, _document, this._effectsFactory, _editsManager, _maskManager);
 
@@ -136,13 +144,12 @@ namespace Luminar.Instruments.Models
                 AspectSliderModel.ValueChanged += OnEffectValueChanged;
                 UprightToggleButtonModel.ValueChanged += OnEffectValueChanged;
 
-                // Handlers on the group model created for an earlier document are not removed
-                // here.
                 filtersGroupModel.EffectUpdated += OnEffectUpdated;
                 filtersGroupModel.FiltersGroupChanged += OnFilterGroupChanged;
             }
             else
             {
+                _filterModel = null;
                 VerticalSliderModel = null;
                 HorizontalSliderModel = null;
                 AspectSliderModel = null;

@@ -77,9 +77,8 @@ namespace Luminar.Instruments.ViewModels
         {
             _composerStorage.CurrentImageComposer.CurrentLayer.GetParametersForCurrentEdit().TryGetValue(_filterType.GetDescription(),
                 out var parameters);
-            // First throws if the filter has parameters but none named "Amount"; only a missing
-            // filter entry falls back to 100.
-            return parameters?.First(x => x.GetName() == ParamName)?.GetValue() ?? 100f;
+            // A missing filter entry, or one without "Amount", falls back to 100.
+            return parameters?.FirstOrDefault(x => x.GetName() == ParamName)?.GetValue() ?? 100f;
         }
     }
 }
