@@ -12,19 +12,19 @@ namespace Luminar.Instruments.Models
     /// </summary>
     internal class LensCorrectionWrapperFilterModel: FilterModel
     {
-        private readonly string _overridenName;
+        private readonly string _overriddenName;
         
-        public LensCorrectionWrapperFilterModel(string overridenName,FiltersGroupModel filtersGroup, IFilterDTO filter, IImageDocument document, IEffectsFactory effectsFactory,
+        public LensCorrectionWrapperFilterModel(string overriddenName,FiltersGroupModel filtersGroup, IFilterDTO filter, IImageDocument document, IEffectsFactory effectsFactory,
             IEditsManager editsManager, IMaskManager maskManager) : base(filtersGroup, filter, document, effectsFactory, editsManager, maskManager)
         {
-            _overridenName = overridenName;
+            _overriddenName = overriddenName;
         }
 
         /// <summary>
         /// Both the display name and the original name return the override, so neither shows the
         /// filter's own name.
         /// </summary>
-        public override string Name => _overridenName;
-        public override string NameOriginal => _overridenName;
+        public override string Name => _overriddenName;
+        public override string NameOriginal => _overriddenName;
     }
 }

@@ -46,12 +46,12 @@ namespace Luminar.Instruments.ViewModels.Crop
         {
             var verticalSlider = new SliderViewModel(_lensCorrectionModel.VerticalSliderModel);
             // Only changes made by the user raise the hint; changes set from code do not.
-            verticalSlider.HookUserChange(OnValueCangedByUser);
+            verticalSlider.HookUserChange(OnValueChangedByUser);
             var horizontalSlider = new SliderViewModel(_lensCorrectionModel.HorizontalSliderModel);
-            horizontalSlider.HookUserChange(OnValueCangedByUser);
+            horizontalSlider.HookUserChange(OnValueChangedByUser);
 
             var aspectSlider = new SliderViewModel(_lensCorrectionModel.AspectSliderModel);
-            aspectSlider.HookUserChange(OnValueCangedByUser);
+            aspectSlider.HookUserChange(OnValueChangedByUser);
 
             Items = new ObservableCollection<IFilterItem>()
             {
@@ -63,7 +63,7 @@ namespace Luminar.Instruments.ViewModels.Crop
             };
         }
 
-        private void OnValueCangedByUser()
+        private void OnValueChangedByUser()
         {
             // Uses a null-conditional call, although the constructor does not reject a null
             // executor.
