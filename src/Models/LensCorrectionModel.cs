@@ -123,9 +123,9 @@ namespace Luminar.Instruments.Models
             _lensCorrectionFilter = document?.CurrentLayer?.FiltersGroup?.FindFilter(FilterType.Distortion)?.SubFilters?.FirstOrDefault(x => x.FilterType == FilterType.LensCorrection);
             if (_lensCorrectionFilter != null)
             {
-                var filtersGroupModel = _filtersGroupModel = new FiltersGroupModel(_document);
+                _filtersGroupModel = new FiltersGroupModel(_document);
                 // The wrapper gives the filter the fixed display name shown for this tool.
-                _filterModel = new LensCorrectionWrapperFilterModel("Crop ᴬᴵ",filtersGroupModel, _lensCorrectionFilter, _document, this._effectsFactory, _editsManager, _maskManager);
+                _filterModel = new LensCorrectionWrapperFilterModel("Crop ᴬᴵ",_filtersGroupModel, _lensCorrectionFilter, _document, this._effectsFactory, _editsManager, _maskManager);
 
                 var verticalEffectDTO = _lensCorrectionFilter.GetEffect(_verticalEffectName);
                 var horizontalEffectDTO = _lensCorrectionFilter.GetEffect(_horizontalEffectName);
@@ -144,8 +144,8 @@ namespace Luminar.Instruments.Models
                 AspectSliderModel.ValueChanged += OnEffectValueChanged;
                 UprightToggleButtonModel.ValueChanged += OnEffectValueChanged;
 
-                filtersGroupModel.EffectUpdated += OnEffectUpdated;
-                filtersGroupModel.FiltersGroupChanged += OnFilterGroupChanged;
+                _filtersGroupModel.EffectUpdated += OnEffectUpdated;
+                _filtersGroupModel.FiltersGroupChanged += OnFilterGroupChanged;
             }
             else
             {
@@ -165,10 +165,9 @@ namespace Luminar.Instruments.Models
             ImageTransformChanged?.Invoke();
         }
 
-        private void OnEffectUpdated(uint arg1, uint filterId, IEffectDTO effectDTO)
+        private void OnEffectUpdated(uint layerId, uint filterId, IEffectDTO effectDTO)
         {
-            // Updates to other filters in the group are ignored, and the event's first argument is
-            // unused.
+            // Updates to other filters in the group are ignored, and the layer id is unused.
             if (this._filterModel.GetDTO().ID == filterId)
             {
                 this.SetEffectVisualValue(effectDTO);
